@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Whether a sub-item is a clip directly or refers to another item.
+/// </summary>
+public enum AudioSubItemType
+{
+    Clip,
+
+    Item
+}

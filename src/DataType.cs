@@ -1,0 +1,12 @@
+using UnityEngine;
+
+//取得データの定数
+public enum DataType {
+	/// <summary>
+	/// Categories of statistics requested from the server.
+	/// </summary>
+	日別ログインカウント,
+	ステージ別クリアカウント,
+	ステージ別プレイカウント,
+	武器所持ユーザーカウント
+}

@@ -35,9 +35,7 @@ public class DataFile : MonoBehaviour
 					Debug.Log ("ロード成功 : " + www.text);
 					if(!string.IsNullOrEmpty(www.text))
 					{
-						// This writes StageData.txt directly under persistentDataPath, not into
-						// the StageData folder that DataLoad and Create use.
-						var _persistentStageDataDir = Application.persistentDataPath + "/StageData.txt";
+						var _persistentStageDataDir = Application.persistentDataPath + "/StageData/StageData.txt";
 
 	
 						var dirName = System.IO.Path.GetDirectoryName(_persistentStageDataDir);

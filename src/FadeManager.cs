@@ -102,13 +102,12 @@ public class FadeManager : Singleton<FadeManager> {
 	{
 		if( type == Type.tk2d)
 		{
-			// This turns the sprite on for either value of active; only alpha varies.
-			MyException.SetActive(tk2d, true);
+			MyException.SetActive(tk2d, active);
 			MyException.SetColor(tk2d, alpha);
 		}
 		else if( type == Type.NGUI)
 		{
-			MyException.SetActive(ngui, true);
+			MyException.SetActive(ngui, active);
 			MyException.SetColor(ngui, alpha);
 		}
 	}

@@ -89,12 +89,11 @@ public class Flag<T> where T : IConvertible
 
 	public bool[] GetFlags()
 	{
-		// The array length is the max marker's value. The loop stops one short, so the last slot
-		// is always false.
+		// The array length is the max marker's value: one slot for each flag below it.
 		bool[] flags = new bool[temp.ToInt32(null)];
 		Array value_array = Enum.GetValues(temp.GetType());
 
-		for (int i = 0; i < flags.Length - 1; i++) {
+		for (int i = 0; i < flags.Length; i++) {
 				flags[i] = GetFlag((T)value_array.GetValue(i));
 		}
 

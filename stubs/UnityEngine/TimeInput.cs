@@ -1,0 +1,78 @@
+// Stand-in for the Unity engine's Time and Input (no Unity here): a fixed 1/60 s frame and input set by the host.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        const double Step = 1.0 / 60.0;
+        internal static double timeD, realD, levelD;
+
+        public static float timeScale { get; set; } = 1f;
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get { return (float)timeD; } }
+        public static float realtimeSinceStartup { get { return (float)realD; } }
+        public static float timeSinceLevelLoad { get { return (float)levelD; } }
+        public static float maximumDeltaTime { get; set; } = 1f / 3f;
+        public static int frameCount { get; private set; }
+
+        internal static void Advance()
+        {
+            frameCount++;
+            deltaTime = (float)(Step * timeScale);
+            unscaledDeltaTime = (float)Step;
+            timeD += Step * timeScale;
+            levelD += Step * timeScale;
+            realD += Step;
+        }
+
+        internal static void Reset()
+        {
+            timeScale = 1f;
+            deltaTime = unscaledDeltaTime = 0;
+            timeD = realD = levelD = 0;
+            frameCount = 0;
+        }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        static Touch[] current = new Touch[0];
+        static bool mouseDown, mouseHeld, mouseUp;
+
+        public static int touchCount { get { return current.Length; } }
+        public static Touch GetTouch(int index) { return current[index]; }
+        public static Touch[] touches { get { return (Touch[])current.Clone(); } }
+        public static Vector3 mousePosition { get; private set; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
+        public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+
+        public static void SetTouches(params Touch[] touches) { current = touches ?? new Touch[0]; }
+
+        public static void SetMouse(Vector3 position, bool down, bool held, bool up)
+        {
+            mousePosition = position;
+            mouseDown = down;
+            mouseHeld = held;
+            mouseUp = up;
+        }
+
+        public static void Clear()
+        {
+            current = new Touch[0];
+            mousePosition = Vector3.zero;
+            mouseDown = mouseHeld = mouseUp = false;
+        }
+    }
+}

@@ -80,7 +80,7 @@ namespace Host
                 Console.WriteLine("[host] " + name + " cannot be clicked");
                 return false;
             }
-            EventDelegate.Execute(button.onClick);
+            Engine.InFrame(() => EventDelegate.Execute(button.onClick));
             return true;
         }
 
@@ -129,10 +129,10 @@ namespace Host
             }
             int i;
             bool b;
-            if (arg == null) go.SendMessage(message);
-            else if (int.TryParse(arg, out i)) go.SendMessage(message, i);
-            else if (bool.TryParse(arg, out b)) go.SendMessage(message, b);
-            else go.SendMessage(message, arg);
+            object value = arg;
+            if (int.TryParse(arg, out i)) value = i;
+            else if (bool.TryParse(arg, out b)) value = b;
+            Engine.InFrame(() => { if (value == null) go.SendMessage(message); else go.SendMessage(message, value); });
         }
 
         public static void Show(string name)

@@ -80,7 +80,11 @@ namespace Host
                 Console.WriteLine("[host] " + name + " cannot be clicked");
                 return false;
             }
-            Engine.InFrame(() => EventDelegate.Execute(button.onClick));
+            Engine.InFrame(() =>
+            {
+                try { EventDelegate.Execute(button.onClick); }
+                catch (Exception e) { Debug.LogException(e); }
+            });
             return true;
         }
 

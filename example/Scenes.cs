@@ -11,10 +11,16 @@ namespace Host
         public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>
         {
             { "Look", () => { } },
+            { "Make", MakeScene.Build },
+            { "Title", TitleScene.Build },
+            { "StageSelect", StageSelectScene.Build },
+            { "GameMain", GameMainScene.Build },
         };
 
         public static void Register()
         {
+            MakeScene.Register();
+            Stages.Register();
             Application.SceneLoader = name =>
             {
                 Action build;

@@ -1389,6 +1389,9 @@ public class MakeManager : MonoBehaviour {
 				NekokanCnt--;
 				NekokanFlg = false;
 			}
+			if(SpriteName == "Pot") {					//花瓶だったならまた設置できるように
+				PotFlg = false;
+			}
 			if(SpriteName == "Warp") {					//ワープだったならワープの対象の配列に置いてある値をなくす
 				int Now = WarpSettingArry[No];
 				int Other = 0;

@@ -26,7 +26,7 @@ public class Manager : MonoBehaviour {
 	private Transform Neko;
 	private Dictionary<Vector2, List<GameObject>> Cells = new Dictionary<Vector2, List<GameObject>>();
 	private Vector2 NowCell;						//いまいるマス
-	private Vector2 Heading;						//進む向き(1マス単位、上が+)
+	private Vector2 Heading;						//進む向き(1マス単位、列は右が+、行は下が+)
 	private bool Pounce = false;					//おもちゃにとびかかっている
 	private bool Dizzy = false;						//またたびでふらふら
 	private Board InBoard;							//通過中のダンボール
@@ -133,8 +133,8 @@ public class Manager : MonoBehaviour {
 			thing.SetActive(false);
 			NekokanCnt = Mathf.Min(NekokanCnt + 1, 3);
 		} else if (name == "Water") {
-			//1なら右回り、-1なら左回り
-			Heading = thing.transform.localScale.x < 0 ? new Vector2(-Heading.y, Heading.x) : new Vector2(Heading.y, -Heading.x);
+			//1なら右回り、-1なら左回り(行は下が+なので右回りは(x, y)→(-y, x))
+			Heading = thing.transform.localScale.x < 0 ? new Vector2(Heading.y, -Heading.x) : new Vector2(-Heading.y, Heading.x);
 		} else if (name == "Board") {
 			bool vertical = thing.GetComponent<tk2dSprite>().GetCurrentSpriteDef().name == "Board_v";
 			if (vertical == (Heading.x == 0)) {

@@ -1,4 +1,4 @@
-// Stand-in for the web view plugin's WebViewObject (no web view here): fetches the page with a GET and keeps its state.
+// Stand-in for the web view plugin's WebViewObject (no web view here): fetches the page with a GET (before the load call returns) and keeps its state.
 using System;
 using UnityEngine;
 
@@ -22,6 +22,7 @@ public class WebViewObject : MonoBehaviour
 		Url = url;
 		Console.WriteLine("[webview] " + name + " load " + url);
 		Request = new WWW(url);
+		Request.Wait();
 	}
 
 	public void LoadURLWithData(string url)

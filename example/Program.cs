@@ -59,7 +59,7 @@ namespace Host
                 case "send": Send(w[1], w[2], w.Length > 3 ? w[3] : null); break;
                 case "show": Show(w[1]); break;
                 case "prefs":
-                    foreach (var kv in PlayerPrefs.All.OrderBy(k => k.Key)) Console.WriteLine("  " + kv.Key + " = " + kv.Value);
+                    foreach (var kv in PlayerPrefs.All) Console.WriteLine("  " + kv.Key + " = " + kv.Value);
                     break;
                 default: Console.WriteLine("[host] unknown command " + w[0]); break;
             }
@@ -80,11 +80,7 @@ namespace Host
                 Console.WriteLine("[host] " + name + " cannot be clicked");
                 return false;
             }
-            Engine.InFrame(() =>
-            {
-                try { EventDelegate.Execute(button.onClick); }
-                catch (Exception e) { Debug.LogException(e); }
-            });
+            Engine.InFrame(() => EventDelegate.Execute(button.onClick));
             return true;
         }
 
@@ -114,11 +110,11 @@ namespace Host
         public static void Tap(Vector2 point)
         {
             Input.SetTouches(new Touch { phase = TouchPhase.Began, position = point });
-            Input.SetMouse(point, true, true, false);
+            Input.SetMouse(point, true);
             Engine.MouseDown(point);
             Engine.Frame();
             Input.SetTouches(new Touch { phase = TouchPhase.Ended, position = point });
-            Input.SetMouse(point, false, false, true);
+            Input.SetMouse(point, false);
             Engine.Frame();
             Input.Clear();
         }

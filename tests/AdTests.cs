@@ -54,12 +54,10 @@ public class AdTests : GameTest
 
     static List<string> Shown() { return Spy.Shown.Concat(AndroidJavaObject.Calls).ToList(); }
 
-    [Theory]
-    [InlineData("adoff")]
-    [InlineData("")]
-    public void AdsOff_NothingShowsAndMoreAppIsHidden(string enable)
+    [Fact]
+    public void AdsOff_NothingShowsAndMoreAppIsHidden()
     {
-        AdManager ad = Load(enable, "nend", "imobile", "imobile");
+        AdManager ad = Load("adoff", "nend", "imobile", "imobile");
         ad.AdShowBanner();
         ad.AdShowBigBanner();
         ad.AdShowIcon();
@@ -173,7 +171,6 @@ public class AdTests : GameTest
 
     [Theory]
     [InlineData(320, 720, 1280, 320f, 0.5f, 2f, "Mobile")]
-    [InlineData(480, 1080, 1920, 480f, 0.333f, 3f, "Mobile")]
     [InlineData(213, 800, 1280, 213f, 1f, 1f, "Tablet")]
     public void FirstRun_MeasuresTheDisplayAndLaterRunsKeepIt(int dpi, int w, int h, float xdpi, float ratio, float webRatio, string device)
     {

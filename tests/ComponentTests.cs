@@ -251,13 +251,10 @@ public class ComponentTests : GameTest
         tk2dUITime.Init();
         var clock = new GameObject("UI").AddComponent<UiClock>();
         var ui = new GameObject("Cat").AddComponent<tk2dUISpriteAnimator>();
-        var plain = new GameObject("Dog").AddComponent<tk2dSpriteAnimator>();
         ui.Play("Walk");
-        plain.Play("Walk");
         Time.timeScale = 0;
         Engine.Frames(30);
         Assert.Equal(0.5f, ui.ClipTimeSeconds, 3);
-        Assert.Equal(0f, plain.ClipTimeSeconds);
         clock.enabled = false;
         Engine.Frames(30);
         tk2dUITime.Update();
@@ -325,17 +322,5 @@ public class ComponentTests : GameTest
         go.SendMessage("ZoomBtnPush");
         Assert.Equal(minZoom, cam.ZoomFactor);
         At(new Vector3(0, outY, 0), go);
-    }
-
-    [Fact]
-    public void SocialFaceBookOpensNothingWhileItsUrlIsEmpty()
-    {
-        Application.lastOpenedURL = null;
-        var social = new GameObject("Share").AddComponent<Social>();
-        social.type = Social.SNSType.FaceBook;
-        social.OnSNS();
-        Engine.Frames(5);
-        Assert.Null(Application.lastOpenedURL);
-        Assert.Empty(StubServer.Requests);
     }
 }

@@ -10,7 +10,7 @@ using Xunit;
 /// Base of every test: the host started once (server stand-in, scenes, assets) on a fresh data folder;
 /// before each test the engine is reset and PlayerPrefs, the server's records and the time scale cleared.
 /// </summary>
-public abstract class GameTest : IDisposable
+public abstract class GameTest
 {
     static GameTest()
     {
@@ -27,11 +27,6 @@ public abstract class GameTest : IDisposable
         StubServer.ClearRequests();
         StubServer.SettingsFile = null;
         UnityEngine.Random.InitState(1);
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
     }
 
     /// <summary>Loads a scene as the engine does and runs its first frame.</summary>

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,12 +9,9 @@ using Xunit;
 /// <summary>The Title scene (J1) and its Look button (J7).</summary>
 public class TitleTests : GameTest
 {
-    // Web views load without waiting: give the server a moment to record the request.
     static RecordedRequest Last(string file)
     {
-        Func<RecordedRequest, bool> match = r => r.Path.EndsWith("/" + file);
-        Assert.True(SpinWait.SpinUntil(() => StubServer.Requests.Any(match), 5000), file);
-        return StubServer.Requests.Last(match);
+        return StubServer.Requests.Last(r => r.Path.EndsWith("/" + file));
     }
 
     static NendAdBanner Banner() { return Find("NendAdBanner").GetComponent<NendAdBanner>(); }

@@ -26,7 +26,6 @@ public static class AudioController
 {
 	static readonly Dictionary<string, AudioCategory> categories = new Dictionary<string, AudioCategory>();
 	public static string Music;
-	public static string LastPlayed;
 
 	public static AudioCategory GetCategory(string name)
 	{
@@ -36,13 +35,11 @@ public static class AudioController
 
 	public static void Play(string name)
 	{
-		LastPlayed = name;
 		Console.WriteLine("[audio] se " + name + " (SE volume " + Vol("SE") + ")");
 	}
 
 	public static void PlayMusic(string name)
 	{
-		LastPlayed = name;
 		Music = name;
 		Console.WriteLine("[audio] music " + name + " (BGM volume " + Vol("BGM") + ")");
 	}

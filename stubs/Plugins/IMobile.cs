@@ -25,7 +25,6 @@ public static class IMobileSdkAdsUnityPlugin
 
 	// spot id -> "inline" or "fullscreen"
 	public static readonly Dictionary<string, string> Registered = new Dictionary<string, string>();
-	public static readonly List<string> Started = new List<string>();
 	public static readonly Dictionary<int, View> Views = new Dictionary<int, View>();
 	public static readonly List<string> Observers = new List<string>();
 	static int nextViewId = 10001;
@@ -44,7 +43,6 @@ public static class IMobileSdkAdsUnityPlugin
 
 	public static void start(string spotId)
 	{
-		if (!Started.Contains(spotId)) Started.Add(spotId);
 		Print("start " + spotId);
 	}
 

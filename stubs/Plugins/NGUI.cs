@@ -1,8 +1,5 @@
 // Stand-in for the NGUI widgets, button, event trigger and delegate that src/ uses (no NGUI here).
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -41,22 +38,10 @@ public class EventDelegate
 		parameters = args ?? new object[0];
 	}
 
+	// Runs the method as the engine delivers a message: any visibility, a coroutine started, an exception logged.
 	public bool Execute()
 	{
-		if (target == null) return false;
-		for (var t = target.GetType(); t != null; t = t.BaseType)
-		{
-			foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-			{
-				if (m.Name != methodName || m.GetParameters().Length != parameters.Length) continue;
-				object ret;
-				try { ret = m.Invoke(target, parameters); }
-				catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-				if (ret is IEnumerator routine) target.StartCoroutine(routine);
-				return true;
-			}
-		}
-		return false;
+		return target != null && Engine.Deliver(target, methodName, parameters.Length > 0 ? parameters[0] : null);
 	}
 
 	public static void Execute(List<EventDelegate> list)

@@ -3,12 +3,12 @@ using System;
 
 public static class SocialConnector
 {
-	public static string LastText, LastUrl, LastImagePath;
+	public static string LastText, LastImagePath;
 	public static int ShareCount;
 
 	public static void Share(string text, string url, string imagePath)
 	{
-		LastText = text; LastUrl = url; LastImagePath = imagePath;
+		LastText = text; LastImagePath = imagePath;
 		ShareCount++;
 		Console.WriteLine("[share] " + text + " | " + url + " | " + imagePath);
 	}

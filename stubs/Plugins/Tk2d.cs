@@ -30,16 +30,9 @@ public class tk2dSprite : MonoBehaviour
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public string DefaultClipName;
-	public bool playAutomatically;
 	public bool Playing { get; private set; }
 	public string CurrentClipName { get; private set; }
 	public float ClipTimeSeconds { get; private set; }
-
-	void Start()
-	{
-		if (playAutomatically && !string.IsNullOrEmpty(DefaultClipName)) Play(DefaultClipName);
-	}
 
 	public void Play(string clip)
 	{

@@ -4,17 +4,13 @@ using UnityEngine;
 
 public class WebViewObject : MonoBehaviour
 {
-	public Action<string> Callback;
 	public string Url;
 	public WWW Request;
 	public int[] Margins = new int[4];
 	public bool Visible;
 
-	public string Page { get { return Request != null && Request.isDone ? Request.text : null; } }
-
 	public void Init(Action<string> cb)
 	{
-		Callback = cb;
 	}
 
 	public void LoadURL(string url)

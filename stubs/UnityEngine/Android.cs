@@ -75,7 +75,6 @@ namespace UnityEngine
         }
 
         public void CallStatic(string methodName, params object[] args) { Record(className, methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Record(className, methodName, args)); }
 
         public void Dispose() { }
     }

@@ -41,8 +41,7 @@ namespace UnityEngine
                 Pass("LateUpdate");
                 GUI.Labels.Clear();
                 Pass("OnGUI");
-                FlushDestroys();
-                if (pendingLoad != null) { ApplyLoad(pendingLoad); FlushDestroys(); }
+                EndOfFrame();
             }
             finally { inFrame = false; }
         }
@@ -88,8 +87,7 @@ namespace UnityEngine
             try
             {
                 action();
-                FlushDestroys();
-                if (pendingLoad != null) { ApplyLoad(pendingLoad); FlushDestroys(); }
+                EndOfFrame();
             }
             finally { inFrame = false; }
         }
@@ -195,6 +193,13 @@ namespace UnityEngine
 
         // ---- destroy ----
         internal static void QueueDestroy(Object obj) { if (!pendingDestroy.Contains(obj)) pendingDestroy.Add(obj); }
+
+        // Destroys wait for the end of the frame, then a pending scene load.
+        static void EndOfFrame()
+        {
+            FlushDestroys();
+            if (pendingLoad != null) { ApplyLoad(pendingLoad); FlushDestroys(); }
+        }
 
         static void FlushDestroys()
         {

@@ -52,8 +52,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(Concrete(req));
+                if (GetComponent(rc.m_Type0) == null) AddComponent(Concrete(rc.m_Type0));
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             components.Add(c);

@@ -35,32 +35,17 @@ namespace UnityEngine
             return c;
         }
 
+        // Only GameObjects (prefabs, stages) are instantiated here.
         public static Object Instantiate(Object original)
         {
-            if (original is GameObject go) return CloneHierarchy(go, go.transform.position, go.transform.rotation);
-            if (original is Component c)
-            {
-                var copy = CloneHierarchy(c.gameObject, c.transform.position, c.transform.rotation);
-                return copy.components[c.gameObject.components.IndexOf(c)];
-            }
-            if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
-            var o = original.CloneRaw();
-            o.name = original.name + "(Clone)";
-            return o;
+            var go = (GameObject)original;
+            return CloneHierarchy(go, go.transform.position, go.transform.rotation);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            if (original is GameObject go) return CloneHierarchy(go, position, rotation);
-            if (original is Component c)
-            {
-                var copy = CloneHierarchy(c.gameObject, position, rotation);
-                return copy.components[c.gameObject.components.IndexOf(c)];
-            }
-            return Instantiate(original);
+            return CloneHierarchy((GameObject)original, position, rotation);
         }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         static GameObject CloneHierarchy(GameObject root, Vector3 position, Quaternion rotation)
         {
@@ -115,10 +100,7 @@ namespace UnityEngine
                 }
         }
 
-        static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-
-        // Object references inside the copied hierarchy point to their copies; arrays, lists and
-        // serializable classes are copied as the engine's serializer would.
+        // Object references inside the copied hierarchy point to their copies; arrays and lists are copied.
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
             if (v == null || depth > 10) return v;
@@ -137,14 +119,6 @@ namespace UnityEngine
                 foreach (var e in (IList)v) nl.Add(CopyValue(e, map, depth + 1));
                 return nl;
             }
-            if (t.IsClass && t.IsSerializable && !(v is Delegate) && !(v is string) && t.Assembly != typeof(object).Assembly)
-            {
-                var nv = memberwise.Invoke(v, null);
-                for (var bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
-                    foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        f.SetValue(nv, CopyValue(f.GetValue(nv), map, depth + 1));
-                return nv;
-            }
             return v;
         }
 
@@ -154,8 +128,6 @@ namespace UnityEngine
             if (Engine.inFrame) Engine.QueueDestroy(obj);
             else Engine.DestroyNow(obj);
         }
-
-        public static void DestroyImmediate(Object obj) { if (Alive(obj)) Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -172,6 +144,5 @@ namespace UnityEngine
             return null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
     }
 }

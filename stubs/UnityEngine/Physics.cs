@@ -101,7 +101,7 @@ namespace UnityEngine
                 if (d <= maxDistance && d < bestDist) { best = c; bestDist = d; }
             }
             if (best == null) return false;
-            hitInfo = new RaycastHit { collider = best, transform = best.transform, distance = bestDist, point = new Vector3(ray.origin.x, ray.origin.y, ray.origin.z + bestDist) };
+            hitInfo = new RaycastHit { collider = best, transform = best.transform };
             return true;
         }
 
@@ -197,7 +197,6 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f;
         public float depth;
-        static readonly Dictionary<Type, MemberInfo> zoomMember = new Dictionary<Type, MemberInfo>();
 
         public static Camera main
         {
@@ -221,16 +220,8 @@ namespace UnityEngine
         // tk2dCamera (a plugin) on the same object scales the view by its ZoomFactor.
         float Zoom()
         {
-            foreach (var c in gameObject.components)
-            {
-                var t = c.GetType();
-                if (t.Name != "tk2dCamera") continue;
-                if (!zoomMember.TryGetValue(t, out var m))
-                    zoomMember[t] = m = (MemberInfo)t.GetField("ZoomFactor") ?? t.GetProperty("ZoomFactor");
-                object v = m is FieldInfo f ? f.GetValue(c) : ((PropertyInfo)m)?.GetValue(c);
-                if (v is float z && z != 0) return z;
-            }
-            return 1f;
+            var t = GetComponent<tk2dCamera>();
+            return t != null && t.ZoomFactor != 0 ? t.ZoomFactor : 1f;
         }
 
         Vector2 Half()

@@ -8,7 +8,6 @@ namespace UnityEngine
 
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get { return (float)timeD; } }
         public static float realtimeSinceStartup { get { return (float)realD; } }
         public static float timeSinceLevelLoad { get { return (float)levelD; } }
@@ -19,7 +18,6 @@ namespace UnityEngine
         {
             frameCount++;
             deltaTime = (float)(Step * timeScale);
-            unscaledDeltaTime = (float)Step;
             timeD += Step * timeScale;
             levelD += Step * timeScale;
             realD += Step;
@@ -28,7 +26,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1f;
-            deltaTime = unscaledDeltaTime = 0;
+            deltaTime = 0;
             timeD = realD = levelD = 0;
             frameCount = 0;
         }
@@ -48,31 +46,26 @@ namespace UnityEngine
     public static class Input
     {
         static Touch[] current = new Touch[0];
-        static bool mouseDown, mouseHeld, mouseUp;
+        static bool mouseDown;
 
         public static int touchCount { get { return current.Length; } }
         public static Touch GetTouch(int index) { return current[index]; }
-        public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static Vector3 mousePosition { get; private set; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-        public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
         public static void SetTouches(params Touch[] touches) { current = touches ?? new Touch[0]; }
 
-        public static void SetMouse(Vector3 position, bool down, bool held, bool up)
+        public static void SetMouse(Vector3 position, bool down)
         {
             mousePosition = position;
             mouseDown = down;
-            mouseHeld = held;
-            mouseUp = up;
         }
 
         public static void Clear()
         {
             current = new Touch[0];
             mousePosition = Vector3.zero;
-            mouseDown = mouseHeld = mouseUp = false;
+            mouseDown = false;
         }
     }
 }

@@ -24,6 +24,7 @@ namespace Host
             Transform h = hud.transform;
             ui.GoBtn = Kit.Button("GoBtn", h, ui, "GoBtnColliderOff").gameObject;
             ui.GoBtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(m, "GameStart"));
+            ui.GoBtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(cs, "SwipeOff"));
             ui.StopBtn = Kit.Hidden(Kit.Button("StopBtn", h, ui, "StopBtnDown").gameObject);
             ui.SpeedUpBtn = Kit.Hidden(Kit.Button("SpeedUpBtn", h, ui, "SpeedChange").gameObject);
             ui.SpeedDownBtn = Kit.Hidden(Kit.Button("SpeedDownBtn", h, ui, "SpeedChange").gameObject);

@@ -149,7 +149,7 @@ namespace Host
             tk2dSprite tk = go.GetComponent<tk2dSprite>();
             if (tk != null) s += ", sprite " + tk.CurrentSprite;
             UILabel label = go.GetComponent<UILabel>();
-            if (label != null) s += ", label \"" + label.text + "\"" + (label.enabled ? "" : " (hidden)");
+            if (label != null) s += ", label \"" + label.text + "\" " + label.color + (label.enabled ? "" : " (hidden)");
             tk2dSpriteAnimator anim = go.GetComponent<tk2dSpriteAnimator>();
             if (anim != null) s += ", clip " + anim.CurrentClipName;
             if (go.renderer != null) s += ", renderer " + (go.renderer.enabled ? "on" : "off");

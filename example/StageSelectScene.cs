@@ -29,7 +29,7 @@ namespace Host
                     st.GetComponent<BoxCollider2D>().enabled = false;
                     StageSelect_St script = st.gameObject.AddComponent<StageSelect_St>();
                     script.Label = Kit.Label("Label", st.transform, (p * 10 + i + 1).ToString());
-                    script.Label.color = Grey;
+                    script.Label.color = name == "St1" ? Color.white : Grey;
                     for (int s = 0; s < 3; s++) Kit.Sprite("Star" + s, st.transform, "Star", (s - 1) * 30, -40).enabled = false;
                 }
             }

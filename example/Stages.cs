@@ -1,4 +1,5 @@
 // The stage assets "Stage{n}" that Manager loads (no stage files here): Neko and the gimmicks as named children on the grid.
+// Stages 1-6, 11 and 21 are laid out; the others are placeholders.
 using System;
 using UnityEngine;
 
@@ -8,6 +9,9 @@ namespace Host
     {
         public static void Register()
         {
+            // A placeholder for every stage 1-30 of its size (S 1-10, M 11-20, L 21-30): the cat and the pot on one row
+            for (int n = 1; n <= 30; n++)
+                Layout(n, "SML".Substring((n - 1) / 10, 1), "Neko 0 " + ((n - 1) / 10 + 2) + "; Pot 6 " + ((n - 1) / 10 + 2));
             Layout(1, "S", "Neko 0 2; Nekokan 1 2; Nekokan 2 2; Water 3 2; Nekokan 3 1; Pot 3 0");
             Layout(2, "S", "Neko 0 2; Nekokan 1 2; Toy 3 1; Pot 3 0");
             Layout(3, "S", "Neko 0 2; Board_v 3 2; Nekokan 5 2; Pot 6 2");

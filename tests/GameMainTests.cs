@@ -56,12 +56,14 @@ public class GameMainTests : GameTest
         Engine.Seconds(2);
         Assert.True(Program.Click("TutoClose"));
         Program.Tap("Water");
+        Program.Click("ZoomBtn");
         Assert.True(Program.Click("GoBtn"));
         Assert.True(M.AnimeStart);
         Assert.Null(Find("GoBtn"));
         Assert.NotNull(Find("StopBtn"));
         Assert.Equal("Clear", End());
         Assert.Equal((3, 0), (Col, Row));
+        Assert.True(Find("ZoomCamera").transform.position == new Vector3(0, 1.45f, 0));
         Assert.Equal("clear", PlayerPrefs.GetString("ClearStage1"));
         Assert.Equal(3, PlayerPrefs.GetInt("ClearStar1"));
         Assert.NotNull(Find("RectangleBG"));
@@ -364,7 +366,7 @@ public class GameMainTests : GameTest
     [Fact]
     public void NextStageChangesSizeAtElevenAndLeavesAfterThirty()
     {
-        Open(10, "S", "Neko 0 2; Pot 1 2");
+        Open(10, "S");
         Go();
         End();
         Engine.Seconds(1);
@@ -374,7 +376,7 @@ public class GameMainTests : GameTest
         Assert.Equal((11, "M"), (PlayerPrefs.GetInt("StageNo"), PlayerPrefs.GetString("DisplaySize")));
         Assert.Equal(0.67f, Zoom);
 
-        Open(30, "L", "Neko 0 4; Pot 1 4");
+        Open(30, "L");
         Go();
         End();
         Engine.Seconds(1);

@@ -16,6 +16,7 @@ public class StageSelectTests : GameTest
     {
         Scene("StageSelect");
         Assert.Equal(new[] { 1 }, Enumerable.Range(1, 30).Where(Unlocked));
+        Assert.Equal(Color.white, Find("St1").transform.FindChild("Label").GetComponent<UILabel>().color);
 
         foreach (int n in new[] { 1, 2, 3, 11 }) PlayerPrefs.SetString("ClearStage" + n, "clear");
         PlayerPrefs.SetInt("ClearStar2", 2);

@@ -122,6 +122,7 @@ namespace Host
             ui.Rectangle = Kit.Obj("Rectangle");
             Kit.Button("RectangleClose", ui.Rectangle.transform, ui, "RectangleUnDisp");
             Kit.Hidden(ui.Rectangle);
+            Kit.Obj("Result").AddComponent<imobileFrame>().Frame = ui.Rectangle;
             ui.RectangleBG = Kit.Hidden(Kit.Obj("RectangleBG"));
             AdObjects.Build(icon: true, banner: true, bigBanner: true, moreApp: false);
         }

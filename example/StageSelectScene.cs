@@ -53,6 +53,7 @@ namespace Host
             ss.Rectangle = Kit.Obj("Rectangle", root);
             Kit.Button("RectangleClose", ss.Rectangle.transform, ss, "RectangleUnDisp");
             Kit.Hidden(ss.Rectangle);
+            Kit.Obj("Result").AddComponent<imobileFrame>().Frame = ss.Rectangle;
         }
     }
 }

@@ -44,8 +44,8 @@ public class AdWebViewBanner : MonoBehaviour {
 
 	public void WebViewBannerDisp (string TargetBannerBaseName){
 
-        // Hides this object and stops when ads are on but the banner mode is not webview.
-        if (PlayerPrefs.GetString("adEnable") == "adon" && PlayerPrefs.GetString("BannerMode") != "webview" ) {
+        // Hides this object and stops when ads are on but its mode (BigBannerMode for the big banner, else BannerMode) is not webview.
+        if (PlayerPrefs.GetString("adEnable") == "adon" && PlayerPrefs.GetString(gameObject.name.Contains ("AdWebViewBigBanner") ? "BigBannerMode" : "BannerMode") != "webview" ) {
             gameObject.SetActive(false);
             return;
         }

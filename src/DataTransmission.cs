@@ -9,7 +9,7 @@ public class DataTransmission : Singleton<DataTransmission>
 	public bool		transmission;
 	public bool		auto;
 	
-	string	member_check_url 		= "None";
+	string	member_check_url 		= Constans.RegistMemberURL;
 
 	#region MonoBehaviour関数群
 	IEnumerator	Start()

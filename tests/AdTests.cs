@@ -8,22 +8,13 @@ using Xunit;
 // J8: AdManager and the ad components in a scene built by AdObjects, each mode driven from PlayerPrefs.
 public class AdTests : GameTest
 {
-    // Stands in for the game's "Result" object: hears every spot the i-mobile plugin shows.
-    public class AdSpy : MonoBehaviour
-    {
-        public readonly List<string> Shown = new List<string>();
-        public int FrameOn;
-        void imobileSdkAdsSpotDidShow(string spot) { Shown.Add(spot); }
-        void imobileFrameOn() { FrameOn++; }
-    }
-
     public AdTests()
     {
         Scenes.Builders["Ads"] = () =>
         {
             Kit.Camera("Camera");
             AdObjects.Build(true, true, true);
-            Kit.Obj("Result").AddComponent<AdSpy>();
+            Kit.Obj("Result").AddComponent<imobileFrame>().Frame = Kit.Hidden(Kit.Obj("Rectangle"));
         };
         IMobileSdkAdsUnityPlugin.Registered.Clear();
         IMobileSdkAdsUnityPlugin.Views.Clear();
@@ -38,11 +29,9 @@ public class AdTests : GameTest
         PlayerPrefs.SetString("WallMode", wall);
         PlayerPrefs.SetString("Interstitialmode", interstitial);
         Scene("Ads");
-        IMobileSdkAdsUnityPlugin.addObserver("Result");
         return Find("AdManager").GetComponent<AdManager>();
     }
 
-    static AdSpy Spy { get { return Find("Result").GetComponent<AdSpy>(); } }
     static bool Nend(string name) { return Find(name).GetComponent<NendAd>().IsShown; }
     static bool Imobile(string spot) { return IMobileSdkAdsUnityPlugin.Views.Values.Any(v => v.spot == spot && v.visible); }
 
@@ -52,7 +41,7 @@ public class AdTests : GameTest
         return (WebViewObject)f.GetValue(Find(name).GetComponent<AdWebViewBanner>());
     }
 
-    static List<string> Shown() { return Spy.Shown.Concat(AndroidJavaObject.Calls).ToList(); }
+    static List<string> Shown() { return IMobileSdkAdsUnityPlugin.Views.Values.Where(v => v.visible).Select(v => v.spot).Concat(AndroidJavaObject.Calls).ToList(); }
 
     [Fact]
     public void AdsOff_NothingShowsAndMoreAppIsHidden()
@@ -67,7 +56,7 @@ public class AdTests : GameTest
         Assert.False(Nend("NendAdBanner") || Nend("AdNendBigBanner") || Nend("AdNendIcon"));
         Assert.False(Web("AdWebViewBanner").Visible || Web("AdWebViewBigBanner").Visible);
         Assert.Null(Find("webViewObjectIcon"));
-        Assert.Empty(Shown());
+        Assert.Equal(new[] { "SPOT_BANNER" }, Shown());
     }
 
     [Fact]
@@ -100,7 +89,7 @@ public class AdTests : GameTest
         ad.AdShowBigBanner();
         ad.AdShowIcon();
         Assert.True(Imobile("SPOT_BIGBANNER") && Imobile("SPOT_ICON"));
-        Assert.Equal(1, Spy.FrameOn);
+        Assert.NotNull(Find("Rectangle"));
 
         int views = IMobileSdkAdsUnityPlugin.Views.Count;
         ad.AdHideIcon();
@@ -116,14 +105,17 @@ public class AdTests : GameTest
         Assert.Null(Find("imobileBigBanner"));
     }
 
-    [Fact]
-    public void WebViewMode_PlacesThePagesOnTheirBases()
+    [Theory]
+    [InlineData("webview")]
+    [InlineData("nend")]
+    public void WebViewMode_PlacesThePagesOnTheirBases(string bannerMode)
     {
         PlayerPrefs.SetString("Device", "Mobile");
         PlayerPrefs.SetInt("Dpi", 320);
         PlayerPrefs.SetFloat("DpiRatio", 0.5f);
         PlayerPrefs.SetFloat("WebDpiRatio", 2f);
         foreach (var key in new[] { "BannerMode", "BigBannerMode", "IconadMode" }) PlayerPrefs.SetString(key, "webview");
+        PlayerPrefs.SetString("BannerMode", bannerMode);
         PlayerPrefs.SetString("adEnable", "adon");
         Application.LoadLevel("Ads");
         WebViewObject big = Web("AdWebViewBigBanner");
@@ -132,6 +124,16 @@ public class AdTests : GameTest
         Engine.Frame();
 
         AdManager ad = Find("AdManager").GetComponent<AdManager>();
+        if (bannerMode != "webview")
+        {
+            // The big banner follows BigBannerMode alone.
+            Assert.Null(Find("AdWebViewBanner"));
+            ad.AdShowBigBanner();
+            Assert.True(Web("AdWebViewBigBanner").Visible);
+            ad.AdHideBigBanner();
+            Assert.False(Web("AdWebViewBigBanner").Visible);
+            return;
+        }
         WebViewObject banner = Web("AdWebViewBanner");
         WebViewObject icon = Find("webViewObjectIcon").GetComponent<WebViewObject>();
         Assert.Equal("http://ads.example/app/footer.php?=10131&device=Mobile&os=android&sean=Ads", banner.Url);

@@ -91,20 +91,21 @@ public class ComponentTests : GameTest
     [InlineData(Fps.FpsType.Custtom, 0, 45)]
     public void FpsSetsModeAndShowsAverage(Fps.FpsType type, int vSync, int gameFps)
     {
-        Application.targetFrameRate = -1;
         var fps = new GameObject("Fps").AddComponent<Fps>();
         var label = new GameObject("Label").AddComponent<UILabel>();
         fps.fpstype = type;
         fps.game_fps = 45;
-        fps.fpsdraw = new Fps.FpsDraw { FpsDrawFlag = type != Fps.FpsType.Fps30, fps_label = label };
-        Engine.Frames(30);
+        fps.fpsdraw = new Fps.FpsDraw { FpsDrawFlag = true, fps_label = label };
+        Engine.Frame();
         Assert.Equal(vSync, QualitySettings.vSyncCount);
         Assert.Equal(gameFps, Fps.GameFps);
         Assert.Equal(type == Fps.FpsType.Custtom ? 45 : -1, Application.targetFrameRate);
         Assert.Equal("", label.text);
-        Engine.Frames(31);
-        Assert.Equal(type != Fps.FpsType.Fps30, label.enabled);
-        Assert.Equal(type != Fps.FpsType.Fps30 ? "FPS: 60.00" : "", label.text);
+        Engine.Seconds(2.1f);
+        Assert.Equal("FPS: " + gameFps + ".00", label.text);
+        fps.fpsdraw.FpsDrawFlag = false;
+        Engine.Frame();
+        Assert.False(label.enabled);
     }
 
     [Theory]

@@ -36,24 +36,19 @@ public class CoreSendTests : GameTest
     }
 
     [Fact]
-    public void PlayerDataGoesToNoAddress()
+    public void PlayerDataReachesTheServer()
     {
-        var data = new GameObject("Player").AddComponent<DataTransmission>();
-        data.transmission = true;
-        var errors = new List<string>();
-        Application.LogCallback log = (m, s, t) => { if (t == LogType.Warning) errors.Add(m); };
-        Application.logMessageReceived += log;
-        try
-        {
-            DataTransmission.PlayerDataTransmission();
-            Engine.Frames(3);
-            DataTransmission.PlayerDataTransmissionToForm();
-            Engine.Frames(3);
-        }
-        finally { Application.logMessageReceived -= log; }
-        Assert.Equal(2, errors.Count(e => e.StartsWith("エラー") && e.Contains("None")));
-        Assert.Empty(StubServer.Requests);
-        Assert.False(Handheld.IndicatorShown);
+        PlayerPrefs.SetString("hash", "8348565562559837");
+        new GameObject("Player").AddComponent<DataTransmission>().transmission = true;
+        DataTransmission.PlayerDataTransmission();
+        Assert.True(Handheld.IndicatorShown);
+        Assert.True(Engine.RunUntil(() => !Handheld.IndicatorShown, 10));
+        DataTransmission.PlayerDataTransmissionToForm();
+        Assert.True(Handheld.IndicatorShown);
+        Assert.True(Engine.RunUntil(() => !Handheld.IndicatorShown, 10));
+        Assert.All(StubServer.Requests, r => Assert.Equal(("POST", "/buranyanko/clear_update.php"), (r.Method, r.Path)));
+        Assert.Equal(new Dictionary<string, string> { { "d", "myHash=8348565562559837&os=android&version=1.0.1" } }, StubServer.Requests[0].Form);
+        Assert.Equal(new Dictionary<string, string> { { "myHash", "8348565562559837" }, { "os", "android" } }, StubServer.Requests[1].Form);
     }
 
     static Social Share(Social.SNSType type)

@@ -48,8 +48,7 @@ public static class IMobileSdkAdsUnityPlugin
 
 	public static void show(string spotId)
 	{
-		Print("show " + spotId + " (full screen)");
-		DidShow(spotId);
+		NewView(spotId, "(full screen)");
 	}
 
 	public static int show(string spotId, AdType adType, AdAlignPosition align, AdValignPosition valign)

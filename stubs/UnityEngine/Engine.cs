@@ -47,7 +47,7 @@ namespace UnityEngine
         }
 
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
-        public static void Seconds(float s) { Frames((int)Math.Round(s * 60)); }
+        public static void Seconds(float s) { Frames((int)Math.Round(s / Time.Step)); }
 
         public static bool RunUntil(Func<bool> condition, int maxFrames = 600)
         {

@@ -1,9 +1,13 @@
-// Stand-in for the Unity engine's Time and Input (no Unity here): a fixed 1/60 s frame and input set by the host.
+// Stand-in for the Unity engine's Time and Input (no Unity here): frames at the set rate (1/60 s by default) and input set by the host.
 namespace UnityEngine
 {
     public static class Time
     {
-        const double Step = 1.0 / 60.0;
+        // A frame lasts vSyncCount refreshes of a 60 Hz display; with vSync off, 1 / targetFrameRate when set, else 1/60 s.
+        internal static double Step
+        {
+            get { return QualitySettings.vSyncCount > 0 ? QualitySettings.vSyncCount / 60.0 : Application.targetFrameRate > 0 ? 1.0 / Application.targetFrameRate : 1.0 / 60.0; }
+        }
         internal static double timeD, realD, levelD;
 
         public static float timeScale { get; set; } = 1f;
@@ -17,15 +21,18 @@ namespace UnityEngine
         internal static void Advance()
         {
             frameCount++;
-            deltaTime = (float)(Step * timeScale);
-            timeD += Step * timeScale;
-            levelD += Step * timeScale;
-            realD += Step;
+            double step = Step;
+            deltaTime = (float)(step * timeScale);
+            timeD += step * timeScale;
+            levelD += step * timeScale;
+            realD += step;
         }
 
         internal static void Reset()
         {
             timeScale = 1f;
+            QualitySettings.vSyncCount = 1;
+            Application.targetFrameRate = -1;
             deltaTime = 0;
             timeD = realD = levelD = 0;
             frameCount = 0;

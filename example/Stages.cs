@@ -11,7 +11,10 @@ namespace Host
         {
             // A placeholder for every stage 1-30 of its size (S 1-10, M 11-20, L 21-30): the cat and the pot on one row
             for (int n = 1; n <= 30; n++)
-                Layout(n, "SML".Substring((n - 1) / 10, 1), "Neko 0 " + ((n - 1) / 10 + 2) + "; Pot 6 " + ((n - 1) / 10 + 2));
+            {
+                int size = (n - 1) / 10, row = size + 2;
+                Layout(n, "SML".Substring(size, 1), "Neko 0 " + row + "; Pot 6 " + row);
+            }
             Layout(1, "S", "Neko 0 2; Nekokan 1 2; Nekokan 2 2; Water 3 2; Nekokan 3 1; Pot 3 0");
             Layout(2, "S", "Neko 0 2; Nekokan 1 2; Toy 3 1; Pot 3 0");
             Layout(3, "S", "Neko 0 2; Board_v 3 2; Nekokan 5 2; Pot 6 2");

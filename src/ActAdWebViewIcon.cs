@@ -45,19 +45,19 @@ public class ActAdWebViewIcon : MonoBehaviour {
 
 			Debug.Log("AdWebViewIcon==DispStart");
 
-			UrlAdWebViewIcon = UrlAdWebViewIcon + "?bkcolor=000000"
+			string url = UrlAdWebViewIcon + "?bkcolor=000000"
                         +"&os=" + (int)os
                         +"&aid="+ AID
                         +"&device=" +  PlayerPrefs.GetString("Device")
                         +"&iconsize="+ IconSize;
 
-            Debug.Log("UrlAdWebViewIcon==" + UrlAdWebViewIcon);
+            Debug.Log("UrlAdWebViewIcon==" + url);
 
 			webViewObjectIcon = (new GameObject("webViewObjectIcon")).AddComponent<WebViewObject>();
 			webViewObjectIcon.Init((string msg) => {
 				Debug.Log(string.Format("CallFromJS[{0}]", msg));
 			});
-			webViewObjectIcon.LoadURLWithData(UrlAdWebViewIcon);
+			webViewObjectIcon.LoadURLWithData(url);
             // Margins are left, top, right, bottom; top and right count from the far screen edges
             // so the view covers the marker.
             webViewObjectIcon.SetMargins((int)Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.min.x,0,0)).x,Screen.height - (int)Camera.main.WorldToScreenPoint(new Vector3(0,Adobject.renderer.bounds.max.y,0)).y, Screen.width - (int)(Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.max.x,0,0)).x),(int)(Camera.main.WorldToScreenPoint(new Vector3(0,Adobject.renderer.bounds.min.y,0)).y));

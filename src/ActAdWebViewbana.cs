@@ -42,19 +42,19 @@ public class ActAdWebViewbana : MonoBehaviour {
 		// The name check keeps a single banner web view, so it is only built when none exists.
 		if (GameObject.Find ("webViewObjectbana") == null) {
 			Debug.Log("AdWebViewbana==DispStart");
-			UrlAdWebViewbana = UrlAdWebViewbana + "?bkcolor=000000"
+			string url = UrlAdWebViewbana + "?bkcolor=000000"
                         +"&os=" + (int)os
                         +"&aid="+ AID
                         +"&device=" +  PlayerPrefs.GetString("Device")
                         +"&iconsize="+ IconSize;
 
-            Debug.Log("UrlAdWebViewbana==" + UrlAdWebViewbana);
+            Debug.Log("UrlAdWebViewbana==" + url);
 
 			webViewObjectbana = (new GameObject("webViewObjectbana")).AddComponent<WebViewObject>();
 			webViewObjectbana.Init((string msg) => {
 				Debug.Log(string.Format("CallFromJS[{0}]", msg));
 			});
-			webViewObjectbana.LoadURLWithData(UrlAdWebViewbana);
+			webViewObjectbana.LoadURLWithData(url);
             // Margins are left, top, right, bottom; top and right count from the far screen edges
             // so the view covers the marker.
             webViewObjectbana.SetMargins((int)Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.min.x,0,0)).x,Screen.height - (int)Camera.main.WorldToScreenPoint(new Vector3(0,Adobject.renderer.bounds.max.y,0)).y, Screen.width - (int)(Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.max.x,0,0)).x),(int)(Camera.main.WorldToScreenPoint(new Vector3(0,Adobject.renderer.bounds.min.y,0)).y));

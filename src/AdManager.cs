@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shows and hides ads from several networks according to mode strings stored in PlayerPrefs. Every
 /// Show and Hide call does nothing unless ads are enabled and that kind of ad is enabled in the
-/// inspector.
+/// inspector; the banner's also need its nend placeholder to have been found.
 /// </summary>
 public class AdManager : Singleton<AdManager>
 {
@@ -325,10 +325,12 @@ public class AdManager : Singleton<AdManager>
 					Debug.Log("AdManager__ImobileIconOn");
 					break;
 				case"webview":
-					//アイコンwebview表示
+					//アイコンwebview表示 (ベースが無ければnendのみ)
+					if(TargetIconBase){
 					TargetIconBase.tag = "webicon";
 					adwebviewicon = GameObject.Find("AdWebViewIcon").GetComponent<AdWebViewIcon>();
 					adwebviewicon.WebIconDisp(TargetIconBaseName);
+					}
 					Debug.Log("AdManager__WebIconOn");
 					break;
 				case"rand":
@@ -337,18 +339,20 @@ public class AdManager : Singleton<AdManager>
 					case 0:
 						// Cases 0 and 1 only retag the icon base. Case 2 also starts the webview
 						// icon.
-						TargetIconBase.tag = "Adicon2";
+						if(TargetIconBase) TargetIconBase.tag = "Adicon2";
 						Debug.Log("AdManager__NendIconOn");
 
 						break;
 					case 1:
-						TargetIconBase.tag = "imobicon";
+						if(TargetIconBase) TargetIconBase.tag = "imobicon";
 						Debug.Log("AdManager__ImobileIconOn");
 						break;
 					case 2:
+						if(TargetIconBase){
 						TargetIconBase.tag = "webicon";
 						adwebviewicon = GameObject.Find("AdWebViewIcon").GetComponent<AdWebViewIcon>();
 						adwebviewicon.WebIconDisp(TargetIconBaseName);
+						}
 						Debug.Log("AdManager__WebIconOn");
 						break;
 						
@@ -357,7 +361,7 @@ public class AdManager : Singleton<AdManager>
 							break;		
 				default:
 						// Any unknown mode tags the base the same way as the nend branch of rand.
-						TargetIconBase.tag = "Adicon2";
+						if(TargetIconBase) TargetIconBase.tag = "Adicon2";
 						Debug.Log("AdManager__NendIconOn");
 						break;
 				}
@@ -374,7 +378,7 @@ public class AdManager : Singleton<AdManager>
 
 	public void AdShowBanner(){
 
-		if(AdFlg == true && BannerControll == true){
+		if(AdFlg == true && BannerOnFlg == true){
 			switch(BannerMode){
 			case"nend":
 				nendadbanner.Show();
@@ -433,7 +437,7 @@ public class AdManager : Singleton<AdManager>
 
 					nendadicon.Show();
 					
-						adwebviewicon.VisibilityOn();
+						if(adwebviewicon) adwebviewicon.VisibilityOn();
 				
 				break;
 			default:
@@ -444,7 +448,7 @@ public class AdManager : Singleton<AdManager>
 	}
 	public void AdHideBanner(){
 		
-		if(AdFlg == true && BannerControll == true){
+		if(AdFlg == true && BannerOnFlg == true){
 			Debug.Log("BannerMode == "+BannerMode);
 			switch(BannerMode){
 			case"nend":
@@ -469,7 +473,7 @@ public class AdManager : Singleton<AdManager>
 	/// </summary>
 	public void TitleAdHideBanner(){
 		
-		if(AdFlg == true && BannerControll == true){
+		if(AdFlg == true && BannerOnFlg == true){
 
 			Debug.Log("TitleBannerMode == "+TitleBannerMode);
 			switch(TitleBannerMode){
@@ -490,7 +494,7 @@ public class AdManager : Singleton<AdManager>
 	}
 	public void ResultAdHideBanner(){
 		
-		if(AdFlg == true && BannerControll == true){
+		if(AdFlg == true && BannerOnFlg == true){
 			
 			Debug.Log("ResultBannerMode == "+ResultBannerMode);
 			switch(ResultBannerMode){
@@ -554,7 +558,7 @@ public class AdManager : Singleton<AdManager>
 				break;
 			case"webview":
 					nendadicon.Hide();
-						adwebviewicon.VisibilityOff();
+						if(adwebviewicon) adwebviewicon.VisibilityOff();
 				break;
 			default:
 					
@@ -565,7 +569,7 @@ public class AdManager : Singleton<AdManager>
 	}
 
 	/// <summary>
-	/// Removes i-mobile ad objects before a scene change. All three checks key off BannerMode. Only
+	/// Removes i-mobile ad objects before a scene change. Each check keys off its own mode. Only
 	/// the banner removal runs when ads are off.
 	/// </summary>
 	public void SceanMove(){
@@ -585,7 +589,7 @@ public class AdManager : Singleton<AdManager>
 		}
 		if(AdFlg == true)
 		{
-			if(PlayerPrefs.GetString("BannerMode") == "imobile"){
+			if(PlayerPrefs.GetString("BigBannerMode") == "imobile"){
 			if(GameObject.Find("imobileBigBanner"))
 			{
 				Debug.Log("imobileadbanner ==> Hide");
@@ -594,7 +598,7 @@ public class AdManager : Singleton<AdManager>
 				
 			}
 		}
-			if(PlayerPrefs.GetString("BannerMode") == "imobile"){
+			if(PlayerPrefs.GetString("IconadMode") == "imobile"){
 			if(GameObject.Find("imobileIcon"))
 				{
 					Debug.Log("imobileIcon ==> Hide");

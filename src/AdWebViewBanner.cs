@@ -56,14 +56,14 @@ public class AdWebViewBanner : MonoBehaviour {
 
             string Device = PlayerPrefs.GetString("Device");
 
-			// When the base is not found, the field keeps any earlier value, and the lines below
-			// need it set.
+			// The lines below need the base, so without it no banner is set up.
 			if (GameObject.Find (TargetBannerBaseName) != null) {
 			
 				Debug.Log("AdWebViewBanner"+ TargetBannerBaseName + " == Found");
 				AdWebViewBannerBase = GameObject.Find(TargetBannerBaseName);
 			}else{
 				Debug.Log("AdWebViewBanner"+ TargetBannerBaseName + " == NotFound");
+				return;
 			}
 			// Sprite bounds are halved and scaled by WebDpiRatio; for example, a height of 100 at
 			// a ratio of 2 gives Screen.height - 100.
@@ -79,7 +79,7 @@ public class AdWebViewBanner : MonoBehaviour {
 		if (gameObject.name.Contains ("AdWebViewBigBanner")) {
 			UrlAdWebViewBanner = "http://ads.example/app/rectangle.php?aid=10131";
 		} else if (gameObject.name.Contains ("AdWebViewBanner")) {
-			UrlAdWebViewBanner = "http://ads.example/app/footer.php?=10131"
+			UrlAdWebViewBanner = "http://ads.example/app/footer.php?aid=10131"
 						+ "&device=" + Device
 						+ "&os=android"
 						+ "&sean=" + Application.loadedLevelName;

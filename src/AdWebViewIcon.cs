@@ -69,12 +69,12 @@ public class AdWebViewIcon : MonoBehaviour
             Debug.Log("AdWebViewIcon==DispStart");
 
             //対象URLの設定
-            UrlAdWebViewIcon = UrlAdWebViewIcon 
+            string url = UrlAdWebViewIcon 
                                + "?bkcolor=000000&os=" + (int)os 
                                + "&aid=" + AID
                                + "&device=" + PlayerPrefs.GetString("Device")
                                + "&iconsize=" + iconsize;
-            Debug.Log("UrlAdWebViewIcon==" + UrlAdWebViewIcon);
+            Debug.Log("UrlAdWebViewIcon==" + url);
             //動的にWebviewを出現させるための設定
             webViewObjectIcon = (new GameObject("webViewObjectIcon")).AddComponent<WebViewObject>();
             // Messages from the page are only logged.
@@ -83,7 +83,7 @@ public class AdWebViewIcon : MonoBehaviour
                 {
                     Debug.Log(string.Format("CallFromJS[{0}]", msg));
                 });
-            webViewObjectIcon.LoadURL(UrlAdWebViewIcon);
+            webViewObjectIcon.LoadURL(url);
 
             //WebViewの表示位置
             webViewObjectIcon.SetMargins((int)Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.min.x, 0f, 0f)).x, 

@@ -103,6 +103,14 @@ public class AdTests : GameTest
         Assert.False(Imobile("SPOT_BIGBANNER"));
         Assert.DoesNotContain("imobileBigBanner", IMobileSdkAdsUnityPlugin.Observers);
         Assert.Null(Find("imobileBigBanner"));
+
+        // A scene change removes the i-mobile icon by its own mode, whatever the banner's.
+        PlayerPrefs.SetString("BannerMode", "nend");
+        ad.SceanMove();
+        Engine.Frame();
+        Assert.False(Imobile("SPOT_ICON"));
+        Assert.Null(Find("imobileIcon"));
+        Assert.NotNull(Find("imobileBanner"));
     }
 
     [Theory]
@@ -136,7 +144,7 @@ public class AdTests : GameTest
         }
         WebViewObject banner = Web("AdWebViewBanner");
         WebViewObject icon = Find("webViewObjectIcon").GetComponent<WebViewObject>();
-        Assert.Equal("http://ads.example/app/footer.php?=10131&device=Mobile&os=android&sean=Ads", banner.Url);
+        Assert.Equal("http://ads.example/app/footer.php?aid=10131&device=Mobile&os=android&sean=Ads", banner.Url);
         Assert.Equal(new[] { 40, 1180, 40, 0 }, banner.Margins);
         Assert.Equal("http://ads.example/app/adview.php?bkcolor=000000&os=1&aid=0&device=Mobile&iconsize=80", icon.Url);
         Assert.Equal(new[] { 540, 20, 20, 1100 }, icon.Margins);
@@ -153,6 +161,35 @@ public class AdTests : GameTest
         ad.AdShowIcon();
         Assert.False(banner.Visible || Web("AdWebViewBigBanner").Visible);
         Assert.True(icon.Visible);
+
+        // Shown again after iconDestory, the icon asks for the same address.
+        Find("AdWebViewIcon").SendMessage("iconDestory");
+        Engine.Frame();
+        Find("AdWebViewIcon").GetComponent<AdWebViewIcon>().WebIconDisp("AdiconBase2");
+        Assert.Equal(icon.Url, Find("webViewObjectIcon").GetComponent<WebViewObject>().Url);
+    }
+
+    [Fact]
+    public void MissingBases_LeaveOutOnlyTheWebViewsPlacedOnThem()
+    {
+        foreach (var key in new[] { "BannerMode", "BigBannerMode", "IconadMode" }) PlayerPrefs.SetString(key, "webview");
+        PlayerPrefs.SetString("adEnable", "adon");
+        Engine.Build(() =>
+        {
+            Kit.Camera("Camera");
+            AdObjects.Build(true, false, true).TargetIconBaseName = "NoBase";
+        });
+        Engine.Frame();
+        Assert.Null(Find("AdNendBigBanner"));
+        Assert.Null(Find("webViewObjectIcon"));
+        Find("AdManager").GetComponent<AdManager>().AdShowIcon();
+        Assert.True(Nend("AdNendIcon"));
+
+        Engine.Reset();
+        AdWebViewBanner web = null;
+        Engine.Build(() => web = Kit.Obj("AdWebViewBanner").AddComponent<AdWebViewBanner>());
+        Assert.Null(Record.Exception(() => web.WebViewBannerDisp("BannerBase")));
+        Assert.Null(Find("webViewObjectBanner"));
     }
 
     [Fact]
@@ -262,9 +299,10 @@ public class AdTests : GameTest
         Assert.Equal("http://ads.example/app/adview.php?bkcolor=000000&os=2&aid=7&device=Tablet&iconsize=100", web.Url);
         Assert.Equal(new[] { 60, 590, 460, 590 }, web.Margins);
         Assert.True(web.Visible);
-        Assert.Equal(web.Url, type.GetField(urlField).GetValue(act));
         act.SendMessage("iconDestory");
         Engine.Frame();
         Assert.Null(Find(view));
+        act.SendMessage("WebIconDisp");
+        Assert.Equal(web.Url, Find(view).GetComponent<WebViewObject>().Url);
     }
 }

@@ -1258,6 +1258,7 @@ public class MakeManager : MonoBehaviour {
 			string SpriteName = Empty[intCasEmpty].GetCurrentSpriteDef().name;	//押されていた物の状態を取得
 			if(Empty[intCasEmpty].gameObject.renderer.enabled) {	//押された状態を消して白状態にする
 				Empty[intCasEmpty].gameObject.renderer.enabled = false;
+				Empty[intCasEmpty].transform.localScale = Vector3.one;
 				Empty[intCasEmpty].SetSprite("white");
 			}
 		}
@@ -1443,6 +1444,7 @@ public class MakeManager : MonoBehaviour {
 			int No = int.Parse(CellNo);					//設置用UIで保存していた名前をインデックスに変換して
 			if(Empty[No].gameObject.renderer.enabled) {	//マスが押されてる状態なら白い状態にする
 				Empty[No].gameObject.renderer.enabled = false;
+				Empty[No].transform.localScale = Vector3.one;
 				Empty[No].SetSprite("white");
 			}
 			CellNo = string.Empty;						//保存している名前をなくす
@@ -1468,6 +1470,9 @@ public class MakeManager : MonoBehaviour {
 	//設置ボタン押されたら
 	public void SettingPush() {
 		AudioController.Play("決定");					//ボタンを押した音
+		if(CellNo == string.Empty) {					//マスが押されていなければ設置しない
+			return;
+		}
 		int No = int.Parse(CellNo);						//名前をインデックスに変換
 		string SpriteName = Empty[No].GetCurrentSpriteDef().name;	//押されているマスから状態取得
 		// Flags the cell so it cannot be picked again while placing.
@@ -1530,6 +1535,9 @@ public class MakeManager : MonoBehaviour {
 	//反転ボタンが押されたら反転させる処理
 	public void ReversalPush() {
 		AudioController.Play("決定");					//ボタンを押した音
+		if(CellNo == string.Empty) {					//マスが押されていなければ反転しない
+			return;
+		}
 		int No = int.Parse(CellNo);						//反転させるマスの配列名
 		string SpriteName = Empty[No].GetCurrentSpriteDef().name;
 

@@ -12,11 +12,14 @@ public class MakeStage : MonoBehaviour {
 		// Everything after the first nine characters of the object name is treated as the stage
 		// number.
 		string Name = gameObject.name.Substring(9);							//ステージの名前から数字だけを抜き出してラベルに代入
-		// The label is padded to three digits: "7" becomes "007" and "12" becomes "012".
+		// The label is padded to three digits: "7" becomes "007" and "12" becomes "012"; longer
+		// numbers are shown as they are.
 		if(Name.Length == 1) {												//数字が一桁なら0補填して二桁に
 			No.text = "00" + Name.ToString();
-		} else {
+		} else if(Name.Length == 2) {
 		No.text = "0"  + Name.ToString();									//数字が二桁なら0補填して0xxにする
+		} else {
+			No.text = Name.ToString();										//三桁以上ならそのまま
 		}
 		MakeBtn = transform.FindChild("MakeBtn").gameObject;
 		EditBtn = transform.FindChild("EditBtn").gameObject;

@@ -251,9 +251,9 @@ public static class MyPlayerPrefs
 	public static void DeleteKey(string key)
 	{
 		playerPrefsHashtable.Remove(key);
-		// Delete and DeleteAll act on PlayerPrefs at once, but "KeysInfo" keeps the old key list
-		// until the next Flush that has changes.
+		// Delete and DeleteAll act on PlayerPrefs at once; "KeysInfo" drops the key at the next Flush.
 		PlayerPrefs.DeleteKey(key);
+		hashTableChanged = true;
 	}
 	
 	public static void DeleteAll()
@@ -265,7 +265,7 @@ public static class MyPlayerPrefs
 	
 	public static void Flush()
 	{
-		// Every key is rewritten only when a setter or a default-adding getter ran since startup.
+		// Every key is rewritten only when a setter, a default-adding getter or DeleteKey ran since startup.
 		if(hashTableChanged)
 		{
 			string allKeys = string.Empty;

@@ -62,7 +62,15 @@ public class CoreTests : GameTest
         Assert.Equal(("3", "2", ""), (DataFile.GetData("a"), DataFile.GetData("b"), DataFile.GetData("StageNum")));
     }
 
-    static void Restart() { typeof(MyPlayerPrefs).TypeInitializer.Invoke(null, null); }
+    // A new run of the game: MyPlayerPrefs' static constructor runs again (reflection's Invoke would skip it).
+    static void Restart()
+    {
+        var run = new System.Reflection.Emit.DynamicMethod("Restart", null, System.Type.EmptyTypes, typeof(MyPlayerPrefs).Module, true);
+        var il = run.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(MyPlayerPrefs).TypeInitializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        ((System.Action)run.CreateDelegate(typeof(System.Action)))();
+    }
 
     [Fact]
     public void TypedPrefsComeBackWithTheirTypes()
@@ -86,6 +94,11 @@ public class CoreTests : GameTest
         Assert.Equal(4, MyPlayerPrefs.GetValue<int>("absent"));
         Assert.Null(MyPlayerPrefs.GetString("none"));
         Assert.False(MyPlayerPrefs.HasKey("none"));
+
+        MyPlayerPrefs.DeleteKey("pi");
+        MyPlayerPrefs.Flush();
+        Restart();
+        Assert.False(MyPlayerPrefs.HasKey("pi"));
     }
 
     enum Switch { A, B, C, Max }

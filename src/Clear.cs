@@ -35,8 +35,8 @@ public class Clear : MonoBehaviour {
 			Singleton<AdManager>.Instance.AdShowBanner();
 		}
 
-		// Reads 0 when no StageNo is saved.
-		StageNo = PlayerPrefs.GetInt("StageNo");
+		// Reads 1 when no StageNo is saved, the stage the label shows.
+		StageNo = PlayerPrefs.GetInt("StageNo", 1);
 		PlayerPrefs.SetString ("ClearStage"+StageNo.ToString(),"clear");					//クリアしたステージ情報を保存
 		// Only a higher count overwrites, so a replay never lowers the best: stored 2, this run 1,
 		// it stays 2.

@@ -77,14 +77,12 @@ public class Fps : MonoBehaviour
 
 	void Update ()
 	{	
-		if( fpsdraw.fps_label == null)
+		if( fpsdraw.fps_label != null)
 		{
-			return;
+			fpsdraw.fps_label.enabled = fpsdraw.FpsDrawFlag;
 		}
 
-		fpsdraw.fps_label.enabled = fpsdraw.FpsDrawFlag;
-
-		if (fpsdraw.FpsDrawFlag) {
+		if (fpsdraw.fps_label != null && fpsdraw.FpsDrawFlag) {
 			now_time += Time.deltaTime;
 			// Each frame adds its instant rate. The display shows the average over interval, e.g.
 			// 30 frames each taking 1/30 s gives 30.00. Time.timeScale scales that rate.
@@ -95,6 +93,7 @@ public class Fps : MonoBehaviour
 				float fps;
 				fps = frameRate / frame;
 				fpsdraw.fps_label.text = "FPS: " + fps.ToString ("00.00");
+				if( fpsdraw.fps_text != null) fpsdraw.fps_text.text = "FPS: " + fps.ToString();
 				now_time = 0.0f;
 				frameRate = 0.0f;
 				frame = 0;
@@ -102,8 +101,8 @@ public class Fps : MonoBehaviour
 		}
 
 		
-		// When both the label and the text are set, one counter feeds both, so each frame counts
-		// twice and resets happen twice as often.
+		// When both the label and the text are set, the label's count above feeds both; the text
+		// counts on its own only without a label.
 		if( fpsdraw.fps_text == null)
 		{
 			return;
@@ -111,7 +110,7 @@ public class Fps : MonoBehaviour
 		
 		fpsdraw.fps_text.enabled = fpsdraw.FpsDrawFlag;
 		
-		if (fpsdraw.FpsDrawFlag) {
+		if (fpsdraw.fps_label == null && fpsdraw.FpsDrawFlag) {
 			now_time += Time.deltaTime;
 			frameRate += Time.timeScale / Time.deltaTime;
 			frame++;

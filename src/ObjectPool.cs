@@ -34,9 +34,9 @@ public class ObjectPool  : Singleton<ObjectPool>
 		for (int i = 0; i < pool.Count; i++)
 		{
 			go = pool[i];
-			// An object counts as free when it is inactive in the hierarchy. An object inside an
-			// inactive parent is also treated as free.
-			if (!go.activeInHierarchy)
+			// An object counts as free when it is itself inactive, as a release leaves it; one in
+			// use under an inactive parent is not free.
+			if (!go.activeSelf)
 			{
 				go.transform.position = position;
 				go.transform.rotation = rotation;

@@ -39,6 +39,7 @@ public class Pinch : MonoBehaviour
     {
         ZoomCamera = gameObject.GetComponent<tk2dCamera>();
         ZoomCamera.ZoomFactor = ZoomMin[ZoomNo];
+        NowZoomValue = ZoomCamera.ZoomFactor;
     }
 
     void Update()
@@ -53,7 +54,7 @@ public class Pinch : MonoBehaviour
             }
             else if (t1.phase == TouchPhase.Moved)
             {
-                // Pan bounds use NowZoomValue, which only a pinch sets; before any pinch it is 0.
+                // Pan bounds use NowZoomValue, the zoom set by _Start or the last pinch.
                 BackZoomValue = ZoomCamera.ZoomFactor;
                 Vector2 NewPos = Input.GetTouch(0).deltaPosition;
 

@@ -134,7 +134,7 @@ public class StageSelect : MonoBehaviour {
 
     public void GoReturn()
     {
-        Singleton<AdManager>.Instance.AdShowIcon();
+        if (Singleton<AdManager>.Instance != null) { Singleton<AdManager>.Instance.AdShowIcon(); }
         AudioController.Play("キャンセル");
         // While the cat picker is open, Back only closes it and clears the pending choice instead
         // of leaving the scene.
@@ -155,7 +155,7 @@ public class StageSelect : MonoBehaviour {
 
     public void GoStageSelect(string name)
     {
-        Singleton<AdManager>.Instance.AdHideIcon();
+        if (Singleton<AdManager>.Instance != null) { Singleton<AdManager>.Instance.AdHideIcon(); }
         AudioController.Play("決定");
 
         // Button names are expected as "St" plus a number, so "St12" gives 12; a name without a

@@ -284,9 +284,11 @@ public class UIManager : MonoBehaviour {
 			MenuFrame.SetActive(true);
 			GimmicFrame.SetActive(false);
 			Child.CenterOn(Gimmic[0]);
-			// Centring and the counter are reset together so the arrow buttons stay in step with
-			// the shown page.
+			// Centring, the counter and the arrow buttons are reset together so they stay in step
+			// with the shown page.
 			ScrollCnt = 0;//スクロールの位置を一番上にする
+			TopBtn.SetActive(false);
+			BottomBtn.SetActive(true);
 		}else{
 			Menu.SetActive(false);			
 		}

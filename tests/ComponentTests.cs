@@ -274,6 +274,10 @@ public class ComponentTests : GameTest
         var pinch = go.AddComponent<Pinch>();
         pinch._Start();
         Assert.Equal(0.9f, cam.ZoomFactor);
+        Touch(T(TouchPhase.Began, 360, 640));
+        Touch(T(TouchPhase.Moved, 360, 640, 4, 4));
+        At(new Vector3(0, 0, -10), go);
+        Touch();
         Touch(T(TouchPhase.Began, 260, 640), T(TouchPhase.Began, 460, 640));
         Touch(T(TouchPhase.Moved, 110, 640), T(TouchPhase.Moved, 610, 640));
         Assert.Equal(1.5f, cam.ZoomFactor, 4);

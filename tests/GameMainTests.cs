@@ -321,6 +321,10 @@ public class GameMainTests : GameTest
         Assert.Equal("Gimmic1", pages.centeredObject.name);
         Assert.Null(Find("GimmicFrame"));
         Assert.NotNull(Find("MenuFrame"));
+        Program.Click("GimmicBtn");
+        Assert.Null(Find("TopBtn"));
+        Assert.NotNull(Find("BottomBtn"));
+        Program.Click("MenuClose");
         Program.Click("MenuClose");
         Assert.Null(Find("Menu"));
     }

@@ -71,6 +71,13 @@ public class StageSelectTests : GameTest
         Assert.Equal("StageSelect", SceneManager.GetActiveScene().name);
         Program.Click("Back");
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
+
+        Scene("StageSelect");
+        Object.Destroy(Find("AdManager"));
+        Program.Click("St1");
+        Assert.NotNull(Find("Cat"));
+        Program.Click("Back");
+        Assert.Null(Find("Cat"));
     }
 
     [Fact]

@@ -95,11 +95,10 @@ public class AdWebViewBanner : MonoBehaviour {
 			webViewObjectBanner.LoadURLWithData(UrlAdWebViewBanner);
 
 
-            // The cases use the enum values: 0 is SIZE_320x50 and 1 is SIZE_300x250.
-            switch ((int)bannersize){
-                case 0:
-                switch ((int)displayposition){
-                    case 0:
+            switch (bannersize){
+                case BannerSize.SIZE_320x50:
+                switch (displayposition){
+                    case DisplayPosition.Top_Center:
 
 					// Top_Center turns the precomputed top into the bottom margin, which pins the
 					// banner to the top edge.
@@ -110,14 +109,14 @@ public class AdWebViewBanner : MonoBehaviour {
 					webViewObjectBanner.SetMargins (left, top, right, bottom);
                     break;
 
-                    case 1:
+                    case DisplayPosition.Bottom_Center:
 					// Bottom_Center keeps top and uses bottom as it stands, which is zero unless
 					// set by an earlier call.
 					right = left;
 					webViewObjectBanner.SetMargins (left, top, right, bottom);
                     break;
 
-					case 2:
+					case DisplayPosition.Custom:
 					// Custom puts the banner at the base sprite's top-left corner; right and
 					// bottom are the screen space left over after the scaled size.
 					left = (int)Camera.main.WorldToScreenPoint(new Vector3(AdWebViewBannerBase.renderer.bounds.min.x,0,0)).x;
@@ -134,9 +133,9 @@ public class AdWebViewBanner : MonoBehaviour {
 
                 break;
 
-                case 1:
-                switch ((int)displayposition){
-                    case 0:
+                case BannerSize.SIZE_300x250:
+                switch (displayposition){
+                    case DisplayPosition.Top_Center:
 
 					bottom = top;
 					top = 0;
@@ -145,12 +144,12 @@ public class AdWebViewBanner : MonoBehaviour {
 					webViewObjectBanner.SetMargins (left, top, right, bottom);
                     break;
 
-                    case 1:
+                    case DisplayPosition.Bottom_Center:
 					right = left;
 					webViewObjectBanner.SetMargins (left, top, right, bottom);
                     break;
 
-					case 2:
+					case DisplayPosition.Custom:
 					// For the large size, Custom centres horizontally and takes only its vertical
 					// place from the base sprite.
 					left = (int)((Screen.width - AdWebViewBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x * 0.5 * WebDpiRatio) * 0.5);

@@ -84,7 +84,7 @@ public class Clear : MonoBehaviour {
 				.scale (new Vector3 (1.1f, 1.1f, 1.0f), false)                                          //大きさを大きくする
 				.onComplete (c => {
 					Go.to (Star[Cnt].transform, 0.3f, new GoTweenConfig ()                              //星の大きさをもとに戻す
-						.scale (new Vector3 (1.0f, 1.0f, 1.0f), false)
+						.scale (Vector3.one, false)
 						.onComplete (d => {
 							MyException.SetActive(Star[Cnt].transform.FindChild ("Efect"),false);       //星をキラキラさせるエフェクトをオフに
 							Star[Cnt].GetComponent<UISprite> ().spriteName = "星4";                     //星を白抜きの星にする

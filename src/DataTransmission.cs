@@ -83,7 +83,7 @@ public class DataTransmission : Singleton<DataTransmission>
 		data.Append("&os=");
 		data.Append("android");
 		data.Append("&version=");
-		data.Append( "1.0.1" );
+		data.Append( Constans.BundleVersion );
 		
 		Debug.Log ( data.ToString() );
 

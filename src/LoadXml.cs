@@ -31,7 +31,7 @@ public class LoadXml : MonoBehaviour{
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 		sb.Append("http://settings.example/app/env_a.php");	
 		sb.Append("?version=");
-		sb.Append("101");	
+		sb.Append(Constans.Version);	
 		
 		XMLFilePath = sb.ToString ();
 		

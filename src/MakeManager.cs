@@ -30,7 +30,7 @@ public class MakeManager : MonoBehaviour {
 	private bool PotFlg = false;					//花瓶を設置した
 
 	private Color ColorGray = new Color(0.5f,0.5f,0.5f,1);
-	private Color ColorWhite = new Color(1,1,1,1);
+	private Color ColorWhite = Color.white;
 
 	private bool Manhole = false;					//マンホール状態
 	private int WarpCnt = 1;						//ワープの設定数チェック用

@@ -11,6 +11,6 @@ public class PushNotification : MonoBehaviour {
 		PushNotificationObject PNO = GetComponent<PushNotificationObject>();
 
 		PNO.production = publisher;
-		PNO.Init("com.Company.ProductName");
+		PNO.Init(Constans.Bundle);
 	}
 }

@@ -27,14 +27,14 @@ public class StageSelect : MonoBehaviour {
             private int OldStageNo;
 
             private string DisplaySize = string.Empty;
-            private Color DispColor = new Color(1f, 1f, 1f, 1f);
+            private Color DispColor = Color.white;
     public  GameObject Rectangle;
 
     void Awake()
     {
         // Thirty buttons named St1 to St30 must exist in the scene, or Find returns null and the
         // unlock loop below fails on that entry.
-        St = new GameObject[30];
+        St = new GameObject[Constans.stagenum];
         for (int i = 0; i < St.Length; i++)
         {
             St[i] = GameObject.Find("St" + (i+1));
@@ -50,7 +50,7 @@ public class StageSelect : MonoBehaviour {
                 St[i].SendMessage("_Start");
                 // Clearing a stage also unlocks the next one, except after stage 30, which has no
                 // successor; St[30] would be out of range.
-                if (i + 1 != 30)
+                if (i + 1 != Constans.stagenum)
                 {
                     St[i + 1].collider2D.enabled = true;
                     St[i + 1].SendMessage("_Start");

@@ -5,7 +5,7 @@ public class StageSelect_St : MonoBehaviour
 
     public  UILabel Label;
     private int     Star;
-    private Color   Default = new Color(1f, 1f, 1f, 1f);
+    private Color   Default = Color.white;
 
     /// <summary>
     /// Called by message from StageSelect once a stage is unlocked; reveals its label colour and

@@ -76,7 +76,7 @@ public class UIManager : MonoBehaviour {
 					}else{
 						GameObject obj = hit.transform.gameObject;
 						GameObject obj2 = obj.transform.FindChild("Gide").gameObject;
-						obj2.transform.localScale = new Vector3(1,1,1);
+						obj2.transform.localScale = Vector3.one;
 					}
 				}
 				if (name == "Board"&& GimmicFlg){
@@ -112,7 +112,7 @@ public class UIManager : MonoBehaviour {
 					if (tk.IsPlaying("Dog_up_left")){
 						Anime = "Dog_up_right";
 						Gide.SetSprite("ガイド(犬後)");
-						Gide.transform.localScale = new Vector3(1,1,1);
+						Gide.transform.localScale = Vector3.one;
 					}
 					if (tk.IsPlaying("Dog_up_right")){
 						Anime = "Dog_down_right";
@@ -122,7 +122,7 @@ public class UIManager : MonoBehaviour {
 					if (tk.IsPlaying("Dog_down_right")){
 						Anime = "Dog_down_left";
 						Gide.SetSprite("ガイド(犬前)");
-						Gide.transform.localScale = new Vector3(1,1,1);
+						Gide.transform.localScale = Vector3.one;
 					}
 					tk.Play(Anime);
 				}
@@ -374,7 +374,7 @@ public class UIManager : MonoBehaviour {
 		StartCoroutine(Tweet(no));
 	}
 	IEnumerator Tweet(int no) {
-		string getMessageUrl = "http://app-server.example/buranyanko/twitter/str2.php";
+		string getMessageUrl = Constans.TwitterURL;
 		WWWForm form = new WWWForm ();
 		form.AddField("com", no);
 		form.AddField("stage",StageNo);
@@ -392,7 +392,7 @@ public class UIManager : MonoBehaviour {
 		string subject = "ブラにゃんこ：不具合報告";		
 		// EscapeURL encodes spaces as "+", which mail clients do not decode, so they become %20.
 		subject = WWW.EscapeURL(subject).Replace("+", "%20");		
-		subject += "ver101";
+		subject += "ver" + Constans.Version;
 		
 		Application.OpenURL("mailto:" + address + "?subject=" + subject);
 	}

@@ -688,8 +688,8 @@ public class AdManager : Singleton<AdManager>
 			// The physical size comes from pixels divided by pixels per inch. For example,
 			// 1080x1920 at 480 dpi is 2.25 by 4 inches, about a 4.6 inch diagonal, so the device
 			// counts as Mobile.
-			float widthInch = (float)w / xdpi;
-			float heightInch = (float)h / ydpi;
+			float widthInch = w / xdpi;
+			float heightInch = h / ydpi;
 			
 			double displayInch = Mathf.Sqrt (widthInch * widthInch + heightInch * heightInch);
 			

@@ -105,7 +105,6 @@ public class AppliDataTransmission : Singleton<AppliDataTransmission>
             data.Append("1");
         }
 
-        data_url = string.Empty;
         data_url = URL + data.ToString();
 
         // The indicator is stopped below even when nothing is sent, so it only flashes then.

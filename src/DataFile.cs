@@ -4,7 +4,6 @@ using System.IO;
 using System;
 using System.Text;
 using System.Collections.Generic;
-using System.Collections;
 
 public class DataFile : MonoBehaviour
 {
@@ -73,9 +72,7 @@ public class DataFile : MonoBehaviour
 	//離しまゲーム用
 	public static void DataLoad ()
 	{
-		string dataPath = string.Empty;
-
-		dataPath = Application.persistentDataPath + "/StageData/StageData.txt";
+		string dataPath = Application.persistentDataPath + "/StageData/StageData.txt";
 	
 		var dirName = System.IO.Path.GetDirectoryName(dataPath);
 		

@@ -86,9 +86,8 @@ public class FadeManager : Singleton<FadeManager> {
 		   // 10 only when this object lacks one.
 		   if( this.gameObject.GetComponent<UIPanel>() == null)
 		   {
-				UIPanel temp;
-				temp = this.gameObject.AddComponent<UIPanel>();
-				temp.depth = 10;
+				UIPanel panel = this.gameObject.AddComponent<UIPanel>();
+				panel.depth = 10;
 			}
 		}
 	}

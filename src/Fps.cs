@@ -90,8 +90,7 @@ public class Fps : MonoBehaviour
 			frame++;
 			
 			if (now_time >= fpsdraw.interval) {
-				float fps;
-				fps = frameRate / frame;
+				float fps = frameRate / frame;
 				fpsdraw.fps_label.text = "FPS: " + fps.ToString ("00.00");
 				if( fpsdraw.fps_text != null) fpsdraw.fps_text.text = "FPS: " + fps.ToString();
 				now_time = 0.0f;
@@ -116,8 +115,7 @@ public class Fps : MonoBehaviour
 			frame++;
 			
 			if (now_time >= fpsdraw.interval) {
-				float fps;
-				fps = frameRate / frame;
+				float fps = frameRate / frame;
 				fpsdraw.fps_text.text = "FPS: " + fps.ToString();
 				now_time = 0.0f;
 				frameRate = 0.0f;

@@ -169,8 +169,7 @@ public class LoadXml : MonoBehaviour{
 		PlayerPrefs.SetInt("interinterval", 5);
 		PlayerPrefs.SetString("Interstitialmode", "goodad");
 
-		string url = string.Empty;
-		url = @"https://play.google.com/store/apps/developer?id=Example+Developer";
+		string url = @"https://play.google.com/store/apps/developer?id=Example+Developer";
 
 		//新規追加
 		if(!PlayerPrefs.HasKey("reviewurl")){

@@ -15,11 +15,11 @@ public class MakeStage : MonoBehaviour {
 		// The label is padded to three digits: "7" becomes "007" and "12" becomes "012"; longer
 		// numbers are shown as they are.
 		if(Name.Length == 1) {												//数字が一桁なら0補填して二桁に
-			No.text = "00" + Name.ToString();
+			No.text = "00" + Name;
 		} else if(Name.Length == 2) {
-		No.text = "0"  + Name.ToString();									//数字が二桁なら0補填して0xxにする
+		No.text = "0"  + Name;									//数字が二桁なら0補填して0xxにする
 		} else {
-			No.text = Name.ToString();										//三桁以上ならそのまま
+			No.text = Name;										//三桁以上ならそのまま
 		}
 		MakeBtn = transform.FindChild("MakeBtn").gameObject;
 		EditBtn = transform.FindChild("EditBtn").gameObject;

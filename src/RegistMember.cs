@@ -33,8 +33,7 @@ public class RegistMember : MonoBehaviour {
 	IEnumerator Regist(){
 		//ローカルにハッシュ値を持っていなければ作成。
 		if (PlayerPrefs.HasKey("hash") == false) {
-			string hash;
-			hash = CryptoRange (11111111, 99999999).ToString();
+			string hash = CryptoRange (11111111, 99999999).ToString();
 			hash = hash + CryptoRange(11111111, 99999999).ToString();
 			PlayerPrefs.SetString ("hash", hash);
 		}

@@ -415,26 +415,26 @@ public class UIManager : MonoBehaviour {
 			M.DisplaySize = "L";
 		}
 		if (M.StageNo == 31){
-			UnityEngine.SceneManagement.SceneManager.LoadScene("StageSelect");
+			SceneManager.LoadScene("StageSelect");
 			return;
 		}
 		PlayerPrefs.SetInt("StageNo",M.StageNo);
 		PlayerPrefs.SetString("DisplaySize",M.DisplaySize);
 		// Reloads the current scene, which picks up the saved stage number in Start.
-		UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 	//ステージセレクト画面に戻る
 	public void StageSelect() {
 		PlayerPrefs.SetString("ScreenChange","GameMain");
 		Time.timeScale = 1f;
 		AudioController.Play("決定");
-		UnityEngine.SceneManagement.SceneManager.LoadScene("StageSelect");
+		SceneManager.LoadScene("StageSelect");
 	}
 	//タイトル画面に戻る
 	public void TitleScene() {
 		Time.timeScale = 1f;
 		AudioController.Play("決定");
-		UnityEngine.SceneManagement.SceneManager.LoadScene("Title");
+		SceneManager.LoadScene("Title");
 	}
 	//おすすめアプリ画面へ移動する
 	public void OnMoreScene(){
@@ -442,6 +442,6 @@ public class UIManager : MonoBehaviour {
 		Time.timeScale = 1f;
 		AudioController.Play("決定");
 		// The flag is saved before the reload so the reloaded scene can act on it.
-		UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 }

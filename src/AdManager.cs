@@ -39,10 +39,10 @@ public class AdManager : Singleton<AdManager>
 
 	NendAdBanner nendbigbanner;
 
-	imobileBanner imobileBanner1 ;
-	imobileBigBanner imobileBigBanner1 ;
-	imobileIcon imobileIcon1 ;
-	imobileWall imobileWall1 ;
+	imobileBanner imobilebanner ;
+	imobileBigBanner imobilebigbanner ;
+	imobileIcon imobileicon ;
+	imobileWall imobilewall ;
 
 	AdWebViewBanner adwebviewbanner ;
 	AdWebViewBanner adwebviewfeverbanner ;
@@ -67,17 +67,17 @@ public class AdManager : Singleton<AdManager>
 		// scene. Later calls on them assume the lookup succeeded.
 		if(GameObject.Find("imobileBanner"))
 		{
-			imobileBanner1 =  GameObject.Find("imobileBanner").GetComponent<imobileBanner>();
+			imobilebanner =  GameObject.Find("imobileBanner").GetComponent<imobileBanner>();
 
 		}
 		if(GameObject.Find("imobileBigBanner"))
 		{
-			imobileBigBanner1 =  GameObject.Find("imobileBigBanner").GetComponent<imobileBigBanner>();
+			imobilebigbanner =  GameObject.Find("imobileBigBanner").GetComponent<imobileBigBanner>();
 
 		}	
 		if(GameObject.Find("imobileIcon"))
 		{
-			imobileIcon1 =  GameObject.Find("imobileIcon").GetComponent<imobileIcon>();
+			imobileicon =  GameObject.Find("imobileIcon").GetComponent<imobileIcon>();
 
 		}
 
@@ -407,7 +407,7 @@ public class AdManager : Singleton<AdManager>
 				break;		
 			case"imobile":
 					//imobileBigbanner表示
-				imobileBigBanner1.show();
+				imobilebigbanner.show();
 					
 				break;
 			case"webview":
@@ -429,8 +429,8 @@ public class AdManager : Singleton<AdManager>
 						nendadicon.Show();
 				break;		
 			case"imobile":
-				if(this.imobileIcon1 != null){
-				imobileIcon1.show();
+				if(this.imobileicon != null){
+				imobileicon.show();
 				}
 				break;
 			case"webview":
@@ -523,7 +523,7 @@ public class AdManager : Singleton<AdManager>
 				nendbigbanner.Hide();
 				break;		
 			case"imobile":
-				imobileBigBanner1.hide();
+				imobilebigbanner.hide();
 					// The i-mobile big banner is destroyed, not just hidden, so it cannot be shown
 					// again in this scene.
 					Destroy(GameObject.Find("imobileBigBanner"));
@@ -551,8 +551,8 @@ public class AdManager : Singleton<AdManager>
 					nendadicon.Hide();
 				break;		
 			case"imobile":
-				if(imobileIcon1){
-				imobileIcon1.hide();
+				if(imobileicon){
+				imobileicon.hide();
 				}
 					
 				break;
@@ -582,7 +582,7 @@ public class AdManager : Singleton<AdManager>
 			if(GameObject.Find("imobileBanner"))
 			{
 				Debug.Log("imobileadbanner ==> Hide");
-				imobileBanner1.hide();
+				imobilebanner.hide();
 				Destroy( GameObject.Find("imobileBanner"));
 				
 			}
@@ -593,7 +593,7 @@ public class AdManager : Singleton<AdManager>
 			if(GameObject.Find("imobileBigBanner"))
 			{
 				Debug.Log("imobileadbanner ==> Hide");
-					imobileBigBanner1.hide();
+					imobilebigbanner.hide();
 				Destroy( GameObject.Find("imobileBigBanner"));
 				
 			}
@@ -602,7 +602,7 @@ public class AdManager : Singleton<AdManager>
 			if(GameObject.Find("imobileIcon"))
 				{
 					Debug.Log("imobileIcon ==> Hide");
-					imobileIcon1.hide();
+					imobileicon.hide();
 					Destroy( GameObject.Find("imobileIcon"));
 					
 				}

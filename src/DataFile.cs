@@ -34,10 +34,10 @@ public class DataFile : MonoBehaviour
 					Debug.Log ("ロード成功 : " + www.text);
 					if(!string.IsNullOrEmpty(www.text))
 					{
-						var _persistentStageDataDir = Application.persistentDataPath + "/StageData/StageData.txt";
+						var _persistentStageDataPath = Application.persistentDataPath + "/StageData/StageData.txt";
 
 	
-						var dirName = System.IO.Path.GetDirectoryName(_persistentStageDataDir);
+						var dirName = System.IO.Path.GetDirectoryName(_persistentStageDataPath);
 						
 						if (!System.IO.Directory.Exists( dirName)) {
 							
@@ -46,7 +46,7 @@ public class DataFile : MonoBehaviour
 
 						// The file holds one line of "key=value" pairs joined by '&'. Trailing '&'
 						// and spaces are trimmed so splitting on '&' yields no empty last entry.
-						System.IO.File.WriteAllText(_persistentStageDataDir,www.text.TrimEnd(  '&',' '),encoding);
+						System.IO.File.WriteAllText(_persistentStageDataPath,www.text.TrimEnd(  '&',' '),encoding);
 					}
 	   			}
 				else
@@ -149,14 +149,14 @@ public class DataFile : MonoBehaviour
 		
 		// Sorting by key writes the pairs in a fixed order. For example, {b=2, a=1} becomes
 		// "a=1&b=2" after the last '&' is trimmed.
-		var searlizedEquipinfo = new SortedDictionary<string, string>(mapinfo);
+		var sortedMapinfo = new SortedDictionary<string, string>(mapinfo);
 
 		//   Append データが追加できる
 		
 		var sb = new StringBuilder();
 		
 		
-		foreach (var i in searlizedEquipinfo)
+		foreach (var i in sortedMapinfo)
 		{
 			//   データの書込み   
 			sb.Append(i.Key.ToString());			

@@ -7,10 +7,10 @@ public class Flag<T> where T : IConvertible
 	private uint flag;
 
 	// フラグの最大値を渡してもらう
-	T temp;
+	T flag_max;
 	public Flag(T arg_flag_max)
 	{
-		this.temp = arg_flag_max;
+		this.flag_max = arg_flag_max;
 	}
 
 	/// <summary>
@@ -65,8 +65,8 @@ public class Flag<T> where T : IConvertible
 
 	public void SetFlag(bool arg_flag)
 	{
-		string[] enum_array = Enum.GetNames(temp.GetType());
-		Array value_array = Enum.GetValues(temp.GetType());
+		string[] enum_array = Enum.GetNames(flag_max.GetType());
+		Array value_array = Enum.GetValues(flag_max.GetType());
 
 		// Length - 1 skips the last declared member, which is taken to be the max marker passed to
 		// the constructor.
@@ -90,8 +90,8 @@ public class Flag<T> where T : IConvertible
 	public bool[] GetFlags()
 	{
 		// The array length is the max marker's value: one slot for each flag below it.
-		bool[] flags = new bool[temp.ToInt32(null)];
-		Array value_array = Enum.GetValues(temp.GetType());
+		bool[] flags = new bool[flag_max.ToInt32(null)];
+		Array value_array = Enum.GetValues(flag_max.GetType());
 
 		for (int i = 0; i < flags.Length; i++) {
 				flags[i] = GetFlag((T)value_array.GetValue(i));
@@ -107,11 +107,11 @@ public class Flag<T> where T : IConvertible
 
 	public void ShowAllFlag()
 	{
-		string[] enum_array = Enum.GetNames(temp.GetType());
-		Array value_array = Enum.GetValues(temp.GetType());
+		string[] enum_array = Enum.GetNames(flag_max.GetType());
+		Array value_array = Enum.GetValues(flag_max.GetType());
 
 		for (int i = 0; i < enum_array.Length - 1; i++) {
-			Debug.Log(temp.GetType().Name + "." + enum_array[i] + ": " + GetFlag((T)value_array.GetValue(i)));
+			Debug.Log(flag_max.GetType().Name + "." + enum_array[i] + ": " + GetFlag((T)value_array.GetValue(i)));
 		}
 	}
 
